@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Excel;
+using PayCalcMigration.標準モジュール;
+using Label = System.Windows.Forms.Label;
+using TextBox = System.Windows.Forms.TextBox;
+using Button = System.Windows.Forms.Button;
+using GroupBox = System.Windows.Forms.GroupBox;
+
+namespace PayCalcMigration.画面
+{
+	public partial class F_データ移行 : Form
+	{
+		private F_Progress prgrs;
+
+		private bool sysErrFlg = true;
+
+		private IContainer components;
+
+		private TextBox txt_取込ファイル;
+
+		private Label label1;
+
+		private Button btn_ファイル参照;
+
+		private Button B_close;
+
+		private GroupBox groupBox1;
+
+		private Label label4;
+
+		private PictureBox pictureBox1;
+
+		private Label label3;
+
+		private TextBox txt_コメント;
+
+		private Label label2;
+
+		private Label label5;
+
+		private Button btn_フォルダ参照;
+
+		private TextBox txt_bkupdir;
+
+		private Button btn_取込実行;
+
+		private Label label6;
+
+		private Label label7;
+
+		private Button btn_マニュアル;
+
+		public F_データ移行()
+		{
+			InitializeComponent();
+		}
+
+		private void F_データ移行_Load(object sender, EventArgs e)
+		{
+			base.KeyPreview = true;
+		}
+
+		private void F_データ移行_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Return)
+			{
+				if (e.Shift)
+				{
+					ProcessTabKey(forward: false);
+				}
+				else
+				{
+					ProcessTabKey(forward: true);
+				}
+			}
+		}
+
+		private void btn_ファイル参照_Click(object sender, EventArgs e)
+		{
+			OpenFileDialog openFileDialog = new OpenFileDialog();
+			openFileDialog.Title = "BK_PayCalcDX.xlsmを選択してください。";
+			openFileDialog.InitialDirectory = txt_取込ファイル.Text;
+			openFileDialog.Filter = "Office Files|*.xlsm";
+			if (openFileDialog.ShowDialog() == DialogResult.OK)
+			{
+				txt_取込ファイル.Text = openFileDialog.FileName;
+			}
+		}
+
+		private void btn_フォルダ参照_Click(object sender, EventArgs e)
+		{
+			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+			folderBrowserDialog.Description = "ファイルバックアップを行うフォルダを選択してください。";
+			folderBrowserDialog.ShowNewFolderButton = true;
+			folderBrowserDialog.SelectedPath = txt_bkupdir.Text;
+			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+			{
+				txt_bkupdir.Text = folderBrowserDialog.SelectedPath;
+			}
+		}
+
+		private void B_close_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		private void F_データ移行_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			if (sysErrFlg && MessageBox.Show("データ移行処理を終了してもよろしいですか？", "メッセージ", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
+			{
+				e.Cancel = true;
+			}
+		}
+
+		private void btn_取込実行_Click(object sender, EventArgs e)
+		{
+			MFunction mFunction = new MFunction();
+			DbAccess dbAccess = new DbAccess();
+			string text = null;
+			string text2 = txt_取込ファイル.Text;
+			string text3 = txt_bkupdir.Text;
+			if (string.IsNullOrEmpty(text2))
+			{
+				MessageBox.Show("取込ファイルが未入力です。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+			if (Path.GetFileName(text2).IndexOf("BK_PayCalcDX.xlsm") < 0)
+			{
+				MessageBox.Show("「BK_PayCalcDX.xlsm」を選択してください。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+			if (!File.Exists(text2))
+			{
+				MessageBox.Show("「BK_PayCalcDX.xlsm」が存在しません。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+			if (string.IsNullOrEmpty(text3))
+			{
+				MessageBox.Show("バックアップ先フォルダが未入力です。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+			if (!text3.Substring(text3.Length - 1).Equals("\\"))
+			{
+				text3 += "\\";
+			}
+			if (!Directory.Exists(text3))
+			{
+				MessageBox.Show("バックアップ先フォルダが存在しません。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+			text = DateTime.Now.ToString("yyyyMMddHHmmss") + "_";
+			text = ((!string.IsNullOrEmpty(txt_コメント.Text)) ? (text + txt_コメント.Text + "_") : text);
+			text += "PayCalc.db";
+			if (Regex.IsMatch(text, "[\\\\:*?\"<>|]"))
+			{
+				MessageBox.Show("バックアップコメントに入力不可の文字が含まれています。以下文字が含まれていないか見直してください。\r半角「\\(円マーク)」「:(コロン)」「*(アスタリスク)」「?(クエスチョンマーク)」「\"(ダブルクォート・二重引用符)」「<(大なり不等号)」「>(小なり不等号)」「|(縦線・バーティカルバー)」", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+			if ((text3 + text).Length > 260)
+			{
+				MessageBox.Show("ファイルパスが長すぎます。バックアップ先の変更またはバックアップコメントを短くしてください。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+			prgrs = new F_Progress();
+			System.Threading.Thread thread = new System.Threading.Thread(dateMigration);
+			thread.Start();
+			prgrs.ShowDialog();
+			if (sysErrFlg)
+			{
+				MessageBox.Show("取込完了しました。給与計算DX2024Proで本ファイルを取込でください。ファイル名：" + text3 + text, "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			}
+			sysErrFlg = false;
+			Close();
+		}
+
+		private void dateMigration()
+		{
+			MFunction mFunction = new MFunction();
+			DbAccess dbAccess = new DbAccess();
+			Microsoft.Office.Interop.Excel.Application application = null;
+			Workbook workbook = null;
+			string text = txt_取込ファイル.Text;
+			string text2 = txt_bkupdir.Text;
+			string text3 = null;
+			try
+			{
+				if (!text2.Substring(text2.Length - 1).Equals("\\"))
+				{
+					text2 += "\\";
+				}
+				text3 = DateTime.Now.ToString("yyyyMMddHHmmss") + "_";
+				text3 = ((!string.IsNullOrEmpty(txt_コメント.Text)) ? (text3 + txt_コメント.Text + "_") : text3);
+				text3 += "PayCalc.db";
+				if (!Directory.Exists(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork"))
+				{
+					Directory.CreateDirectory(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork");
+				}
+				using (FileStream inStream = new FileStream(Path.GetFullPath("DB\\PayCalc.db"), FileMode.Open, FileAccess.Read))
+				{
+					using (FileStream outStream = new FileStream(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db", FileMode.Create, FileAccess.Write))
+					{
+						EncryptDecrypt.Decrypt(inStream, outStream, "ENCRYPTION_PASSWORD_PLACEHOLDER");
+					}
+				}
+				dbAccess.openFilePath(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db");
+				dbAccess.biginTrans();
+				application = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+				workbook = application.Workbooks.Open(Path.GetFullPath(text));
+				application.Visible = false;
+				dataClere(dbAccess);
+				System.Reflection.Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
+				dbAccess.executeNoneQuery("INSERT INTO M_バージョン管理 (アセンブリバージョン) VALUES ('" + executingAssembly.GetName().Version?.ToString() + "') ");
+				bool flag = companyData(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 1));
+				categoryData(dbAccess, workbook, flag);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 2));
+				postData(dbAccess, workbook, flag);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 3));
+				bankData(dbAccess, workbook, flag);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 4));
+				reportData(dbAccess, workbook, flag);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 5));
+				paymentDeductionData(dbAccess, workbook, flag);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 6));
+				securityData(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 7));
+				backupData(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 8));
+				paymentDateData(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 9));
+				List<int?> list = employeeData(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 10));
+				adjustmentData(dbAccess, workbook, list);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 11));
+				myNoDate(dbAccess, workbook, list);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 12));
+				paymentData(dbAccess, workbook, list);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 13));
+				bonusData(dbAccess, workbook, list);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 14));
+				retirementSourceData(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 15));
+				seniorRemunerationData(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 16));
+				realEstateData(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 17));
+				transferRealEstate(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 18));
+				realEstateMediation(dbAccess, workbook);
+				prgrs.updateProgress((int)Math.Ceiling(100m));
+				dbAccess.commit();
+				dbAccess.close();
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
+				using (FileStream inStream2 = new FileStream(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db", FileMode.Open, FileAccess.Read))
+				{
+					using (FileStream outStream2 = new FileStream(text2 + text3, FileMode.Create, FileAccess.Write))
+					{
+						EncryptDecrypt.Encrypt(inStream2, outStream2, "ENCRYPTION_PASSWORD_PLACEHOLDER");
+					}
+				}
+			}
+			catch (Exception arg)
+			{
+				dbAccess.rollback();
+				mFunction.systemError(arg);
+				sysErrFlg = false;
+			}
+			finally
+			{
+				dbAccess.close();
+				if (File.Exists(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db"))
+				{
+					GC.Collect();
+					GC.WaitForPendingFinalizers();
+					File.Delete(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db");
+				}
+				if (workbook != null)
+				{
+					workbook.Close(false, Type.Missing, Type.Missing);
+					Marshal.ReleaseComObject(workbook);
+				}
+				if (application != null)
+				{
+					application.Quit();
+					Marshal.ReleaseComObject(application);
+				}
+				prgrs.closeProgressDialog();
+			}
+		}
+	}
+}
