@@ -56,7 +56,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                Marshal.ReleaseComObject(xlWorksheet);
+                releaseComObject(xlWorksheet);
             }
 
         }

@@ -43,7 +43,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                Marshal.ReleaseComObject(sh);
+                releaseComObject(sh);
             }
         }
     }

@@ -1,5 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using PayCalcMigration.共通処理;
 using System;
 using System.Data;
 using System.Data.SQLite;

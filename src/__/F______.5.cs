@@ -72,7 +72,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(sheet);
+                releaseComObject(sheet);
             }
         }
     }

@@ -48,7 +48,7 @@ namespace PayCalcMigration.画面 {
             } catch (Exception s) {
                 throw s;
             } finally {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet);
+                releaseComObject(xlSheet);
             }
         }
     }

@@ -47,7 +47,7 @@ namespace PayCalcMigration.画面
                 throw ex;
             } finally {
                 //Excelオブジェクトの解放
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_ws);
+                releaseComObject(_ws);
             }
         }
     }

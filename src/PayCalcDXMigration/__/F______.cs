@@ -20,8 +20,6 @@ namespace PayCalcMigration.画面
 
 		private bool sysErrFlg = true;
 
-		private IContainer components;
-
 		private TextBox txt_取込ファイル;
 
 		private Label label1;
@@ -103,6 +101,11 @@ namespace PayCalcMigration.画面
 			{
 				txt_bkupdir.Text = folderBrowserDialog.SelectedPath;
 			}
+		}
+
+		private void btn_マニュアル_Click(object sender, EventArgs e)
+		{
+			System.Diagnostics.Process.Start(Path.GetFullPath("データ移行マニュアル.txt"));
 		}
 
 		private void B_close_Click(object sender, EventArgs e)
@@ -210,7 +213,7 @@ namespace PayCalcMigration.画面
 				}
 				dbAccess.openFilePath(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db");
 				dbAccess.biginTrans();
-				application = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+				application = new Microsoft.Office.Interop.Excel.Application();
 				workbook = application.Workbooks.Open(Path.GetFullPath(text));
 				application.Visible = false;
 				dataClere(dbAccess);
@@ -284,12 +287,12 @@ namespace PayCalcMigration.画面
 				if (workbook != null)
 				{
 					workbook.Close(false, Type.Missing, Type.Missing);
-					Marshal.ReleaseComObject(workbook);
+					releaseComObject(workbook);
 				}
 				if (application != null)
 				{
 					application.Quit();
-					Marshal.ReleaseComObject(application);
+					releaseComObject(application);
 				}
 				prgrs.closeProgressDialog();
 			}

@@ -1,7 +1,4 @@
-using PayCalcMigration.Properties;
 using PayCalcMigration.標準モジュール;
-using PayCalcMigration.設定;
-using PayCalcMigration.Syain.バリューオブジェクト;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -55,7 +52,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                Marshal.ReleaseComObject(xlSheet);
+                releaseComObject(xlSheet);
             }
         }
     }

@@ -137,8 +137,8 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                Marshal.ReleaseComObject(paydate);
-                Marshal.ReleaseComObject(consDT);
+                releaseComObject(paydate);
+                releaseComObject(consDT);
             }
         }
     }

@@ -1,5 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using PayCalcMigration.入力;
 using PayCalcMigration.標準モジュール;
 using System;
 using System.Collections.Generic;
@@ -104,7 +103,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet);
+                releaseComObject(xlSheet);
             }
         }
     }

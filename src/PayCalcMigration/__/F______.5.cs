@@ -48,7 +48,7 @@ namespace PayCalcMigration.画面
             finally
             {
                 // 解放したいオブジェクトを順に解放していく
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet);
+                releaseComObject(xlSheet);
             }
         }
 
@@ -141,7 +141,7 @@ namespace PayCalcMigration.画面
             finally
             {
                 // 解放したいオブジェクトを順に解放していく
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet);
+                releaseComObject(xlSheet);
             }
         }
     }

@@ -55,7 +55,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet);
+                releaseComObject(xlSheet);
             }
         }
     }

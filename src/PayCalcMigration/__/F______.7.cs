@@ -80,7 +80,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                Marshal.ReleaseComObject(xlWSheet);
+                releaseComObject(xlWSheet);
             }
 
         }

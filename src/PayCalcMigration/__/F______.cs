@@ -79,8 +79,8 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject( sheetKaisya );
-                System.Runtime.InteropServices.Marshal.ReleaseComObject( sheetCons );
+                releaseComObject( sheetKaisya );
+                releaseComObject( sheetCons );
             }
             return result;
         }

@@ -1,4 +1,5 @@
 using System.Data;
+using System.IO;
 using System.Data.SQLite;
 
 namespace PayCalcMigration.標準モジュール
@@ -24,7 +25,7 @@ namespace PayCalcMigration.標準モジュール
         /// <param name="filePath"></param>
         public void openFilePath( string filePath )
         {
-            string connStr = "Data Source=" + filePath + ";";
+            string connStr = "Data Source=" + filePath.Replace('\\', Path.DirectorySeparatorChar) + ";";
 
             this.conn = new SQLiteConnection( connStr );
 

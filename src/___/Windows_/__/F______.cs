@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using lib = PayCalcMigration.標準モジュール.function;
-using lib1 = PayCalcMigration.標準モジュール.publics;
 using Excel = Microsoft.Office.Interop.Excel;
 
 
@@ -59,7 +57,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(sheet);
+                releaseComObject(sheet);
             }
         }
 
@@ -113,7 +111,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(sheet);
+                releaseComObject(sheet);
             }
         } 
     }

@@ -78,7 +78,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                Marshal.ReleaseComObject(xlSheet);
+                releaseComObject(xlSheet);
             }
         }
     }

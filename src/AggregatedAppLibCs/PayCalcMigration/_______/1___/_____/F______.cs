@@ -40,7 +40,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-               System.Runtime.InteropServices.Marshal.ReleaseComObject(sht_data);
+               releaseComObject(sht_data);
             }
         }
     }

@@ -1,13 +1,8 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Enc = PayCalcMigration.標準モジュール.clsEncrypt;
-using log = PayCalcMigration.標準モジュール.ClsLog;
 using Excel = Microsoft.Office.Interop.Excel;
 using PayCalcMigration.標準モジュール;
-using PayCalcMigration.selectWindow;
-using PayCalcMigration.MyException;
-using PayCalcMigration.クラス.部品;
 
 namespace PayCalcMigration.画面
 {
@@ -128,7 +123,7 @@ namespace PayCalcMigration.画面
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlSheet);
+                releaseComObject(xlSheet);
             }
         }
         #endregion
