@@ -88,6 +88,7 @@ namespace PayCalcMigration.Tests
             Assert.StartsWith("取込完了しました。", Assert.Single(texts));
             Assert.EndsWith(Path.GetFileName(file), texts[0]);
             Assert.True(form.IsDisposed);
+            Assert.Equal(100, Ui.Field<ProgressBar>(Ui.Field<F_Progress>(form, "prgrs"), "progressBar1").Value);
             Assert.False(File.Exists(workCopy));
 
             string plain = file + ".plain";

@@ -105,7 +105,16 @@ namespace PayCalcMigration.画面
 
 		private void btn_マニュアル_Click(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process.Start(Path.GetFullPath("データ移行マニュアル.txt"));
+			string manual = Path.GetFullPath("データ移行マニュアル.txt");
+			// Mono（Linux）は関連付けでファイルを開けないため xdg-open に渡す
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				System.Diagnostics.Process.Start("xdg-open", "\"" + manual + "\"");
+			}
+			else
+			{
+				System.Diagnostics.Process.Start(manual);
+			}
 		}
 
 		private void B_close_Click(object sender, EventArgs e)
