@@ -29,7 +29,7 @@ namespace PayCalcMigration.画面
             this.ControlBox = false;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "データ移行";
             this.ResumeLayout(false);
             this.PerformLayout();
