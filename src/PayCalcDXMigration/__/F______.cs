@@ -213,6 +213,7 @@ namespace PayCalcMigration.画面
 				{
 					Directory.CreateDirectory(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork");
 				}
+				// 給与計算DX2024Proと共通のDBキー（製品側で取り込めるよう同じ値を使う）
 				using (FileStream inStream = new FileStream(Path.GetFullPath("DB\\PayCalc.db"), FileMode.Open, FileAccess.Read))
 				{
 					using (FileStream outStream = new FileStream(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db", FileMode.Create, FileAccess.Write))

@@ -9,6 +9,7 @@ namespace PayCalcMigration.標準モジュール
         public const int KeyLength = 16;
 
         // 文字列からKeyを作成する
+        // 給与計算DX2024ProのDBファイルと同じ形式のため、鍵導出は行わない
         private static byte[] GenerateByteKey(string password)
         {
             byte[] byteKey = Encoding.UTF8.GetBytes(password);
