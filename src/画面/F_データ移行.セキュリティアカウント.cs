@@ -1,8 +1,6 @@
 using PayCalcMigration.標準モジュール;
 using System;
 using System.Data;
-using System.Data.SqlClient;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 

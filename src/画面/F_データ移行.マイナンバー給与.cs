@@ -1,7 +1,6 @@
 using Excel = Microsoft.Office.Interop.Excel;
 using PayCalcMigration.標準モジュール;
 using System.Collections.Generic;
-using System.Drawing.Text;
 using System;
 using System.Data;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SQLite;
 using System.Windows.Forms;
 using PayCalcMigration.標準モジュール;
 using Excel = Microsoft.Office.Interop.Excel;

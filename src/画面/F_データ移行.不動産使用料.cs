@@ -1,10 +1,7 @@
 using Microsoft.Office.Interop.Excel;
 using System;
-using System.Data.SQLite;
-using System.Data.SqlClient;
 using System.Windows.Forms;
 using PayCalcMigration.標準モジュール;
-using System.Linq.Expressions;
 
 namespace PayCalcMigration.画面
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Data;
-using System.Data.SQLite;
 using System.Windows.Forms;
-using System.Net.Mail;
 using Excel = Microsoft.Office.Interop.Excel;
 
-using System.Runtime.InteropServices;
 using PayCalcMigration.標準モジュール;
 
 namespace PayCalcMigration.画面

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using PayCalcMigration.標準モジュール;
 
 using Microsoft.Office.Interop.Excel;
-using System.Runtime.InteropServices;
 
 namespace PayCalcMigration.画面
 {

@@ -1,10 +1,5 @@
 using System;
-using System.Data;
-using System.Windows.Forms;
-using System.Runtime.InteropServices;
 using PayCalcMigration.標準モジュール;
-using Microsoft.Office.Interop.Excel;
-using System.Dynamic;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace PayCalcMigration.画面

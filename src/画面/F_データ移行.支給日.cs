@@ -1,12 +1,8 @@
 using System;
 using System.Data;
-using System.Data.SQLite;
-using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using PayCalcMigration.標準モジュール;
 using Excel = Microsoft.Office.Interop.Excel;
-using Rectangle = System.Drawing.Rectangle;
 
 
 namespace PayCalcMigration.画面

@@ -1,8 +1,5 @@
 using Microsoft.Office.Interop.Excel;
 using System;
-using System.Data;
-using System.Data.SQLite;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace PayCalcMigration.画面

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using Microsoft.Office.Interop.Excel;
-using System.Runtime.InteropServices;
 
 using PayCalcMigration.標準モジュール;
 

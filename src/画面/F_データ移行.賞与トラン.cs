@@ -1,9 +1,6 @@
-using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Excel;
 using System;
-using System.Data;
 using System.Windows.Forms;
-using System.Data.SQLite;
 
 namespace PayCalcMigration.画面
 {

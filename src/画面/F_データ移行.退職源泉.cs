@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO.Compression;
 using System.Windows.Forms;
 
 using PayCalcMigration.標準モジュール;

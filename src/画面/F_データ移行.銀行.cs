@@ -1,19 +1,10 @@
 using System;
-using System.Data;
-using System.Data.OleDb;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 using PayCalcMigration.標準モジュール;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Excel;
-using System.Data.SQLite;
-using System.Data.Common;
 namespace PayCalcMigration.画面
 {
-    using System;
-    
-    
     /// <summary>
     /// F_データ移行 の概要の説明です
     /// </summary>
