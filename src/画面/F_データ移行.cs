@@ -59,7 +59,7 @@ namespace PayCalcMigration.画面
 
 		private void F_データ移行_Load(object sender, EventArgs e)
 		{
-			base.KeyPreview = true;
+			KeyPreview = true;
 		}
 
 		private void F_データ移行_KeyDown(object sender, KeyEventArgs e)
@@ -130,83 +130,81 @@ namespace PayCalcMigration.画面
 
 		private void btn_取込実行_Click(object sender, EventArgs e)
 		{
-			MFunction mFunction = new MFunction();
-			DbAccess dbAccess = new DbAccess();
-			string text = null;
-			string text2 = txt_取込ファイル.Text;
-			string text3 = txt_bkupdir.Text;
-			if (string.IsNullOrEmpty(text2))
+			string fileName = null;
+			string filePath = txt_取込ファイル.Text;
+			string bkupDir = txt_bkupdir.Text;
+			if (string.IsNullOrEmpty(filePath))
 			{
 				MessageBox.Show("取込ファイルが未入力です。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			if (Path.GetFileName(text2).IndexOf("BK_PayCalcDX.xlsm") < 0)
+			if (Path.GetFileName(filePath).IndexOf("BK_PayCalcDX.xlsm") < 0)
 			{
 				MessageBox.Show("「BK_PayCalcDX.xlsm」を選択してください。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			if (!File.Exists(text2))
+			if (!File.Exists(filePath))
 			{
 				MessageBox.Show("「BK_PayCalcDX.xlsm」が存在しません。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			if (string.IsNullOrEmpty(text3))
+			if (string.IsNullOrEmpty(bkupDir))
 			{
 				MessageBox.Show("バックアップ先フォルダが未入力です。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			if (!text3.Substring(text3.Length - 1).Equals("\\"))
+			if (!bkupDir.Substring(bkupDir.Length - 1).Equals("\\"))
 			{
-				text3 += "\\";
+				bkupDir += "\\";
 			}
-			if (!Directory.Exists(text3))
+			if (!Directory.Exists(bkupDir))
 			{
 				MessageBox.Show("バックアップ先フォルダが存在しません。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			text = DateTime.Now.ToString("yyyyMMddHHmmss") + "_";
-			text = ((!string.IsNullOrEmpty(txt_コメント.Text)) ? (text + txt_コメント.Text + "_") : text);
-			text += "PayCalc.db";
-			if (Regex.IsMatch(text, "[\\\\:*?\"<>|]"))
+			fileName = DateTime.Now.ToString("yyyyMMddHHmmss") + "_";
+			fileName = !string.IsNullOrEmpty(txt_コメント.Text) ? fileName + txt_コメント.Text + "_" : fileName;
+			fileName += "PayCalc.db";
+			if (Regex.IsMatch(fileName, "[\\\\:*?\"<>|]"))
 			{
 				MessageBox.Show("バックアップコメントに入力不可の文字が含まれています。以下文字が含まれていないか見直してください。\r半角「\\(円マーク)」「:(コロン)」「*(アスタリスク)」「?(クエスチョンマーク)」「\"(ダブルクォート・二重引用符)」「<(大なり不等号)」「>(小なり不等号)」「|(縦線・バーティカルバー)」", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			if ((text3 + text).Length > 260)
+			if ((bkupDir + fileName).Length > 260)
 			{
 				MessageBox.Show("ファイルパスが長すぎます。バックアップ先の変更またはバックアップコメントを短くしてください。", "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
 			prgrs = new F_Progress();
-			System.Threading.Thread thread = new System.Threading.Thread(dateMigration);
+			System.Threading.Thread thread = new System.Threading.Thread(dataMigration);
 			thread.Start();
 			prgrs.ShowDialog();
 			if (sysErrFlg)
 			{
-				MessageBox.Show("取込完了しました。給与計算DX2024Proで本ファイルを取込でください。ファイル名：" + text3 + text, "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBox.Show("取込完了しました。給与計算DX2024Proで本ファイルを取込でください。ファイル名：" + bkupDir + fileName, "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 			sysErrFlg = false;
 			Close();
 		}
 
-		private void dateMigration()
+		private void dataMigration()
 		{
 			MFunction mFunction = new MFunction();
 			DbAccess dbAccess = new DbAccess();
 			Microsoft.Office.Interop.Excel.Application application = null;
 			Workbook workbook = null;
-			string text = txt_取込ファイル.Text;
-			string text2 = txt_bkupdir.Text;
-			string text3 = null;
+			string filePath = txt_取込ファイル.Text;
+			string bkupDir = txt_bkupdir.Text;
+			string fileName = null;
 			try
 			{
-				if (!text2.Substring(text2.Length - 1).Equals("\\"))
+				if (!bkupDir.Substring(bkupDir.Length - 1).Equals("\\"))
 				{
-					text2 += "\\";
+					bkupDir += "\\";
 				}
-				text3 = DateTime.Now.ToString("yyyyMMddHHmmss") + "_";
-				text3 = ((!string.IsNullOrEmpty(txt_コメント.Text)) ? (text3 + txt_コメント.Text + "_") : text3);
-				text3 += "PayCalc.db";
+				fileName = DateTime.Now.ToString("yyyyMMddHHmmss") + "_";
+				fileName = !string.IsNullOrEmpty(txt_コメント.Text) ? fileName + txt_コメント.Text + "_" : fileName;
+				fileName += "PayCalc.db";
 				if (!Directory.Exists(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork"))
 				{
 					Directory.CreateDirectory(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork");
@@ -222,22 +220,22 @@ namespace PayCalcMigration.画面
 				dbAccess.openFilePath(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db");
 				dbAccess.biginTrans();
 				application = new Microsoft.Office.Interop.Excel.Application();
-				workbook = application.Workbooks.Open(Path.GetFullPath(text));
+				workbook = application.Workbooks.Open(Path.GetFullPath(filePath));
 				application.Visible = false;
 				dataClere(dbAccess);
 				System.Reflection.Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 				dbAccess.executeNoneQuery("INSERT INTO M_バージョン管理 (アセンブリバージョン) VALUES ('" + executingAssembly.GetName().Version?.ToString() + "') ");
-				bool flag = companyData(dbAccess, workbook);
+				bool cmpFlg = companyData(dbAccess, workbook);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 1));
-				categoryData(dbAccess, workbook, flag);
+				categoryData(dbAccess, workbook, cmpFlg);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 2));
-				postData(dbAccess, workbook, flag);
+				postData(dbAccess, workbook, cmpFlg);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 3));
-				bankData(dbAccess, workbook, flag);
+				bankData(dbAccess, workbook, cmpFlg);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 4));
-				reportData(dbAccess, workbook, flag);
+				reportData(dbAccess, workbook, cmpFlg);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 5));
-				paymentDeductionData(dbAccess, workbook, flag);
+				paymentDeductionData(dbAccess, workbook, cmpFlg);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 6));
 				securityData(dbAccess, workbook);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 7));
@@ -245,15 +243,15 @@ namespace PayCalcMigration.画面
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 8));
 				paymentDateData(dbAccess, workbook);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 9));
-				List<int?> list = employeeData(dbAccess, workbook);
+				List<int?> employeeNumber = employeeData(dbAccess, workbook);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 10));
-				adjustmentData(dbAccess, workbook, list);
+				adjustmentData(dbAccess, workbook, employeeNumber);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 11));
-				myNoDate(dbAccess, workbook, list);
+				myNoData(dbAccess, workbook, employeeNumber);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 12));
-				paymentData(dbAccess, workbook, list);
+				paymentData(dbAccess, workbook, employeeNumber);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 13));
-				bonusData(dbAccess, workbook, list);
+				bonusData(dbAccess, workbook, employeeNumber);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 14));
 				retirementSourceData(dbAccess, workbook);
 				prgrs.updateProgress((int)Math.Ceiling(100m / 19 * 15));
@@ -269,18 +267,18 @@ namespace PayCalcMigration.画面
 				dbAccess.close();
 				GC.Collect();
 				GC.WaitForPendingFinalizers();
-				using (FileStream inStream2 = new FileStream(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db", FileMode.Open, FileAccess.Read))
+				using (FileStream inStream = new FileStream(MConst.DATABASE_DECRYPT_PATH + "PayCalcDXWork\\Migration_PayCalc.db", FileMode.Open, FileAccess.Read))
 				{
-					using (FileStream outStream2 = new FileStream(text2 + text3, FileMode.Create, FileAccess.Write))
+					using (FileStream outStream = new FileStream(bkupDir + fileName, FileMode.Create, FileAccess.Write))
 					{
-						EncryptDecrypt.Encrypt(inStream2, outStream2, "ENCRYPTION_PASSWORD_PLACEHOLDER");
+						EncryptDecrypt.Encrypt(inStream, outStream, "ENCRYPTION_PASSWORD_PLACEHOLDER");
 					}
 				}
 			}
-			catch (Exception arg)
+			catch (Exception ex)
 			{
 				dbAccess.rollback();
-				mFunction.systemError(arg);
+				mFunction.systemError(ex);
 				sysErrFlg = false;
 			}
 			finally

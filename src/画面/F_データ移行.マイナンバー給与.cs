@@ -10,7 +10,7 @@ namespace PayCalcMigration.画面
     public partial class F_データ移行 : Form
 {
 
-        private void myNoDate(DbAccess db, Excel.Workbook xlBooks, List<int?> employeeNumber)
+        private void myNoData(DbAccess db, Excel.Workbook xlBooks, List<int?> employeeNumber)
         {
             // マイナンバー情報
             Excel.Worksheet xlSheet = xlBooks.Sheets["PayT3"];
