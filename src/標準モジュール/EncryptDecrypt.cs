@@ -49,13 +49,13 @@ namespace PayCalcMigration.標準モジュール
                 while (true)
                 {
                     byte[] buff = new byte[1024];
-                    int readSizestatic = ifs.Read(buff, 0, buff.Length);
-                    if (readSizestatic <= 0)
+                    int readSize = ifs.Read(buff, 0, buff.Length);
+                    if (readSize <= 0)
                     {
                         break;
                     }
 
-                    cs.Write(buff, 0, readSizestatic);
+                    cs.Write(buff, 0, readSize);
                 }
             }
         }
@@ -88,13 +88,13 @@ namespace PayCalcMigration.標準モジュール
                 while (true)
                 {
                     byte[] buff = new byte[1024];
-                    int readSizestatic = ifs.Read(buff, 0, buff.Length);
-                    if (readSizestatic <= 0)
+                    int readSize = ifs.Read(buff, 0, buff.Length);
+                    if (readSize <= 0)
                     {
                         break;
                     }
 
-                    cs.Write(buff, 0, readSizestatic);
+                    cs.Write(buff, 0, readSize);
                 }
             }
         }

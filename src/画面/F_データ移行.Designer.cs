@@ -25,7 +25,7 @@ namespace PayCalcMigration.画面
         /// <summary>
         /// デザイナー サポートに必要なメソッドです。このメソッドの内容を
         /// コード エディターで変更しないでください。
-        /// /// </summary>
+        /// </summary>
         private void InitializeComponent()
         {
             this.txt_取込ファイル = new System.Windows.Forms.TextBox();

@@ -9,7 +9,7 @@ namespace PayCalcMigration.画面 {
         private void realEstateMediation(DbAccess db, Excel.Workbook xlBooks) {
             Excel.Worksheet xlSheet = (Excel.Worksheet)xlBooks.Sheets["PayFassen"];
             try {
-                string sql = $"SELECT * FROM T_不動産あっせん情報";
+                string sql = "SELECT * FROM T_不動産あっせん情報";
                 DataTable sqlDT = db.executeQueryAdapter(sql);
                 for (int i = 5;; i++) {
                     if (xlSheet.Range["A" + i].Value == null) {
@@ -44,8 +44,8 @@ namespace PayCalcMigration.画面 {
                     sqlDT.Rows[sqlDT.Rows.Count - 1]["支払受者番号"] = dbNullChange(xlSheet.Range["W" + i].Value);
                 }
                 db.executeUpdateAdapter(sql, sqlDT);
-            } catch (Exception s) {
-                throw s;
+            } catch (Exception ex) {
+                throw ex;
             } finally {
                 releaseComObject(xlSheet);
             }

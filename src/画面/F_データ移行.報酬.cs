@@ -67,9 +67,9 @@ namespace PayCalcMigration.画面
                 }
                 db.executeUpdateAdapter(sql, dt);
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                throw ex1;
+                throw ex;
             }
             finally
             {

@@ -12,7 +12,7 @@ namespace PayCalcMigration.画面
         private List<int?> employeeData(DbAccess db, Workbook xlBooks)
         {
             Worksheet xlSheet = (Worksheet)xlBooks.Sheets["PayT1"];
-            List<int?> isinTs = new List<int?>();
+            List<int?> employeeNumber = new List<int?>();
             try
             {
                 string strSql = "SELECT * FROM T_従業員情報";
@@ -83,19 +83,19 @@ namespace PayCalcMigration.画面
                         data.Rows[data.Rows.Count - 1]["口座番号"] = dbNullChange(xlSheet.Range["AU" + i].Value);
                         data.Rows[data.Rows.Count - 1]["並び順"] = seqNo;
 
-                        isinTs.Add((int?)xlSheet.Range["A" + i].Value);
+                        employeeNumber.Add((int?)xlSheet.Range["A" + i].Value);
                         seqNo++;
                     }
                     else
                     {
-                        isinTs.Add(null);
+                        employeeNumber.Add(null);
                     }
                     
                 }
 
                 db.executeUpdateAdapter(strSql, data);
 
-                return isinTs;
+                return employeeNumber;
             }
             catch (Exception ex)
             {

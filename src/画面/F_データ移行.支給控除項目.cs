@@ -115,7 +115,6 @@ namespace PayCalcMigration.画面
                     dt.Rows[dt.Rows.Count - 1]["項目名印字フラグ"] = dbNullChange(xlSheet.Range["A2"].Value);
                     db.executeUpdateAdapter(sql, dt);
                 }
-                return;
             }
             catch (Exception ex)
             {

@@ -34,7 +34,6 @@ namespace PayCalcMigration.画面
                 }
 
                 db.executeUpdateAdapter(sql, dt);
-                return;
             }
             catch (Exception ex)
             {

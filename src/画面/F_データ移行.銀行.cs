@@ -15,8 +15,8 @@ namespace PayCalcMigration.画面
             try {
                 int bank = 1;
                 if (cmpFlg) {
-                    string insertSql = "SELECT * FROM M_銀行情報";
-                    System.Data.DataTable dt = db.executeQueryAdapter(insertSql);
+                    string sql = "SELECT * FROM M_銀行情報";
+                    System.Data.DataTable dt = db.executeQueryAdapter(sql);
                     dt.Rows.Add();
                     dt.Rows[dt.Rows.Count - 1]["銀行番号"] = bank;
                     dt.Rows[dt.Rows.Count - 1]["銀行名"] = "現金支給";
@@ -32,7 +32,7 @@ namespace PayCalcMigration.画面
                         }
                     }
                     //データベースに登録または更新をする
-                    db.executeUpdateAdapter(insertSql, dt);
+                    db.executeUpdateAdapter(sql, dt);
                 }
             } catch (Exception ex) {
                 throw ex;
