@@ -28,9 +28,9 @@ namespace PayCalcMigration.画面
 
                 // 初期データ登録
                 // シートにアカウント情報が全て入力されている場合
-                if (xlSheet.Range["AF1"].Value != null && xlSheet.Range["AF1"].Value != ""
-                    && xlSheet.Range["AF2"].Value != null && xlSheet.Range["AF2"].Value != ""
-                    && xlSheet.Range["AG1"].Value != null && xlSheet.Range["AG1"].Value != "")
+                if (xlSheet.Range["AF1"].Value != null && xlSheet.Range["AF1"].Value.ToString() != ""
+                    && xlSheet.Range["AF2"].Value != null && xlSheet.Range["AF2"].Value.ToString() != ""
+                    && xlSheet.Range["AG1"].Value != null && xlSheet.Range["AG1"].Value.ToString() != "")
                 {
                     dt.Rows.Add();
 

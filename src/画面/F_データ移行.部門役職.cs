@@ -37,7 +37,7 @@ namespace PayCalcMigration.画面
                     //--Excelから情報取得
                     for (int j = 2; j <= 16; j++)
                     {
-                        if (sheet.Cells[4, j].Value != null && sheet.Cells[4, j].Value != "")
+                        if (sheet.Cells[4, j].Value != null && sheet.Cells[4, j].Value.ToString() != "")
                         {
                             updtDt.Rows.Add();
                             cnt++;
@@ -91,7 +91,7 @@ namespace PayCalcMigration.画面
                     //--Excelから情報取得
                     for (int j = 2; j <= 16; j++)
                     {
-                        if (sheet.Cells[6, j].Value != null && sheet.Cells[6, j].Value != "")
+                        if (sheet.Cells[6, j].Value != null && sheet.Cells[6, j].Value.ToString() != "")
                         {
                             updtDt.Rows.Add();
                             cnt++;

@@ -15,11 +15,11 @@ namespace PayCalcMigration.Tests
 
         private static string workCopy = Path.Combine(Path.GetTempPath(), "PayCalcDXWork", "Migration_PayCalc.db");
 
-        // 従業員２名、各ステップのシートに値を持つブック
+        // 従業員２名、各ステップのシートに値を持つブック（部門・役職・パスワードには数値のセルもある）
         private static Dictionary<string, Dictionary<string, object>> Sheets() => new Dictionary<string, Dictionary<string, object>>
         {
-            ["kaisya"] = new Dictionary<string, object> { ["A2"] = "株式会社テスト", ["B4"] = "総務部", ["B6"] = "部長", ["B8"] = "新宿区", ["C8"] = "131040", ["B10"] = "東西銀行", ["C10"] = "新宿支店" },
-            ["ConsDT"] = new Dictionary<string, object> { ["L6"] = "1", ["AF1"] = "admin", ["AF2"] = "pass", ["AG1"] = "管理者", ["AD1"] = "D:\\bk", ["AD2"] = "1" },
+            ["kaisya"] = new Dictionary<string, object> { ["A2"] = "株式会社テスト", ["B4"] = "総務部", ["C4"] = 101, ["B6"] = "部長", ["C6"] = 2, ["B8"] = "新宿区", ["C8"] = "131040", ["B10"] = "東西銀行", ["C10"] = "新宿支店" },
+            ["ConsDT"] = new Dictionary<string, object> { ["L6"] = "1", ["AF1"] = "admin", ["AF2"] = 1234, ["AG1"] = "管理者", ["AD1"] = "D:\\bk", ["AD2"] = "1" },
             ["payitem"] = new Dictionary<string, object> { ["B6"] = "基本給与", ["B7"] = "役職手当" },
             ["paydate"] = new Dictionary<string, object> { ["F1"] = 2024, ["C3"] = "当月", ["D3"] = 25, ["C5"] = 1, ["F5"] = 20 },
             ["PayT1"] = new Dictionary<string, object>
@@ -102,12 +102,12 @@ namespace PayCalcMigration.Tests
 
                 Assert.Equal(typeof(F_データ移行).Assembly.GetName().Version.ToString(), value("SELECT group_concat(アセンブリバージョン) FROM M_バージョン管理"));
                 Assert.Equal("株式会社テスト|1|1", value("SELECT 会社名||'|'||年末調整方法||'|'||支給日登録フラグ FROM M_会社情報"));
-                Assert.Equal("未設定,総務部", value("SELECT group_concat(部門名) FROM M_部門情報"));
-                Assert.Equal("未設定,部長", value("SELECT group_concat(役職名) FROM M_役職情報"));
+                Assert.Equal("未設定,総務部,101", value("SELECT group_concat(部門名) FROM M_部門情報"));
+                Assert.Equal("未設定,部長,2", value("SELECT group_concat(役職名) FROM M_役職情報"));
                 Assert.Equal("現金支給|,東西銀行|新宿支店", value("SELECT group_concat(銀行名||'|'||ifnull(支店名,'')) FROM M_銀行情報"));
                 Assert.Equal("2|新宿区|131040", value("SELECT 提出先番号||'|'||市区町村名||'|'||徴収義務者番号 FROM M_報告書提出先情報 WHERE 提出先番号=2"));
                 Assert.Equal("1|基本給与|役職手当", value("SELECT レコード番号||'|'||基本給||'|'||給与支給手当項目１ FROM M_支給控除項目設定"));
-                Assert.Equal("admin|pass|管理者", value("SELECT アカウントID||'|'||パスワード||'|'||利用者 FROM M_セキュリティアカウント設定"));
+                Assert.Equal("admin|1234|管理者", value("SELECT アカウントID||'|'||パスワード||'|'||利用者 FROM M_セキュリティアカウント設定"));
                 Assert.Equal("D:\\bk|1", value("SELECT バックアップ先||'|'||自動バックアップ有無 FROM M_自動バックアップ設定"));
                 Assert.Equal("2024|2|25|1|20", value("SELECT 支給年||'|'||締月||'|'||締日付||'|'||支給月１||'|'||所定勤務日数１ FROM M_支給日情報"));
                 Assert.Equal("101|山田太郎||1982/02/18|1,102||スズキハナコ||2",
