@@ -18,6 +18,8 @@ namespace PayCalcMigration.画面
 
 		private bool sysErrFlg = true;
 
+		private string fileName;
+
 		private TextBox txt_取込ファイル;
 
 		private Label label1;
@@ -130,7 +132,6 @@ namespace PayCalcMigration.画面
 
 		private void btn_取込実行_Click(object sender, EventArgs e)
 		{
-			string fileName = null;
 			string filePath = txt_取込ファイル.Text;
 			string bkupDir = txt_bkupdir.Text;
 			if (string.IsNullOrEmpty(filePath))
@@ -195,7 +196,6 @@ namespace PayCalcMigration.画面
 			Workbook workbook = null;
 			string filePath = txt_取込ファイル.Text;
 			string bkupDir = txt_bkupdir.Text;
-			string fileName = null;
 			try
 			{
 				if (!bkupDir.Substring(bkupDir.Length - 1).Equals("\\"))
