@@ -60,6 +60,7 @@ namespace PayCalcMigration.標準モジュール
             DataTable result = new DataTable();
 
             adapter.Fill( result );
+            adapter.Dispose();
             return result;
         }
 
@@ -73,6 +74,8 @@ namespace PayCalcMigration.標準モジュール
             var bldr = new SQLiteCommandBuilder( dba );
             bldr.ConflictOption = System.Data.ConflictOption.OverwriteChanges;
             dba.Update( datTbl );
+            bldr.Dispose();
+            dba.Dispose();
         }
 
 
@@ -85,6 +88,7 @@ namespace PayCalcMigration.標準モジュール
         {
             var cmd = new SQLiteCommand( sql, this.conn );
             cmd.ExecuteNonQuery();
+            cmd.Dispose();
         }
 
         /// <summary>

@@ -43,6 +43,7 @@ namespace PayCalcMigration.標準モジュール
             rijndael.GenerateIV();
             byte[] iv = rijndael.IV;
             ofs.Write(iv, 0, KeyLength);
+            using (rijndael)
             using (ICryptoTransform encryptor = rijndael.CreateEncryptor())
             using (CryptoStream cs = new CryptoStream(ofs, encryptor, CryptoStreamMode.Write))
             {
@@ -82,6 +83,7 @@ namespace PayCalcMigration.標準モジュール
             ifs.Read(iv, 0, KeyLength);
             rijndael.IV = iv;
 
+            using (rijndael)
             using (ICryptoTransform decryptor = rijndael.CreateDecryptor())
             using (CryptoStream cs = new CryptoStream(ofs, decryptor, CryptoStreamMode.Write))
             {
